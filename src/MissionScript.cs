@@ -56,6 +56,7 @@ public class MissionScript : MonoBehaviour
 				t.enabled = false;
 			}
 		}
+		SwitchPlane();
 	}
 
 	public virtual void Update()

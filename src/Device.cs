@@ -1,0 +1,6 @@
+public enum Device
+{
+	AndroidPhone,
+	AndroidTablet,
+	iPad
+}

@@ -1,0 +1,5 @@
+public enum OS
+{
+	Android,
+	iOS
+}

@@ -1,0 +1,6 @@
+public enum Store
+{
+	iOS,
+	GooglePlay,
+	Amazon
+}
