@@ -21,6 +21,12 @@ public abstract class Play
 		return GameObject.Find(name).GetComponent<T>();
 	}
 
+	protected static void AssertRect(string name, float x, float y, float width, float height)
+	{
+		var inset = Find<GUITexture>(name).pixelInset;
+		Assert.Equal(new[] { x, y, width, height }, new[] { inset.x, inset.y, inset.width, inset.height }, (a, b) => System.Math.Abs(a - b) < .01f);
+	}
+
 	protected static bool Shown(string name)
 	{
 		var texture = GameObject.Find(name) ? Find<GUITexture>(name) : null;
