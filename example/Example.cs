@@ -8,7 +8,8 @@ public static class Example
 {
 	public static void Main(string[] args)
 	{
-		Start(args.Length == 3 ? int.Parse(args[0]) : 1280, args.Length == 3 ? int.Parse(args[1]) : 720, args.Length == 3 ? Number(args[2]) : 320);
+		var display = args.Length == 3 ? args : new[] { "1280", "720", "320" };
+		Start(int.Parse(display[0]), int.Parse(display[1]), Number(display[2]));
 		PrintScreen();
 		string line;
 		while (!Application.quitRequested && (line = System.Console.ReadLine()) != null)
