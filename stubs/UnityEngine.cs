@@ -92,7 +92,10 @@ namespace UnityEngine
 		// one; a method that returns IEnumerator runs as a coroutine.
 		public void SendMessage(string methodName, object value = null)
 		{
-			if (!components.ToList().Aggregate(false, (found, c) => Host.Call(c, methodName, value) | found))
+			var found = false;
+			foreach (var c in components.ToList())
+				found |= Host.Call(c, methodName, value);
+			if (!found)
 				throw new MissingMethodException("SendMessage " + methodName + " has no receiver on " + name);
 		}
 	}
