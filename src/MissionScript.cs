@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -25,21 +24,21 @@ public class MissionScript : MonoBehaviour
 		{
 			// Looks up the landing zone by name, e.g. destination 3 finds
 			// "Airport3SafeLandingZone"; at 0 or below the inspector value stays.
-			destination = GameObject.Find(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Airport", (object) Game.destinationAirport), "SafeLandingZone"));
+			destination = GameObject.Find("Airport" + Game.destinationAirport + "SafeLandingZone");
 		}
-		var t = (Behaviour) this.GetComponent("UITexture");
+		var texture = (Behaviour) GetComponent("UITexture");
 		// Tablets show the plain arrow and phones the outlined one, so each variant object turns
 		// itself on or off here.
 		if (Locks.device == Device.AndroidTablet || Locks.device == Device.iPad)
 		{
 			if (outlinedIndicator)
 			{
-				t.enabled = false;
+				texture.enabled = false;
 				on = false;
 			}
 			else
 			{
-				t.enabled = true;
+				texture.enabled = true;
 				on = true;
 			}
 		}
@@ -48,12 +47,12 @@ public class MissionScript : MonoBehaviour
 			if (outlinedIndicator)
 			{
 				on = true;
-				t.enabled = true;
+				texture.enabled = true;
 			}
 			else
 			{
 				on = false;
-				t.enabled = false;
+				texture.enabled = false;
 			}
 		}
 		SwitchPlane();
@@ -67,7 +66,7 @@ public class MissionScript : MonoBehaviour
 			// The vector runs from the destination to the plane, and its yaw is negated to turn
 			// the arrow about its screen z axis.
 			var tTargetY = -Quaternion.LookRotation(tTarget).eulerAngles.y;
-			var tAngle = this.transform.localRotation;
+			var tAngle = transform.localRotation;
 			var tEuler = tAngle.eulerAngles;
 			tEuler.z = tTargetY;
 			tAngle.eulerAngles = tEuler;
