@@ -19,7 +19,6 @@ public class Menu : MonoBehaviour
 	public bool loadingButtonActive;
 	public bool popUpActive;
 	public bool acceptInput = true;
-	private bool alwaysTrue = true;
 	public GUITexture restoreWaitAlertCancel;
 	public GUITexture restoreWaitAlertOk;
 	
@@ -27,14 +26,12 @@ public class Menu : MonoBehaviour
 	{
 		Resources.UnloadUnusedAssets();
 		SetAcceptInput(true);
-		locks = ((Locks)(GameObject.Find("Locks"). GetComponent<Locks>() ));
+		locks = GameObject.Find("Locks").GetComponent<Locks>();
 		Game.lastPlaneLocation = false;
-		float width = 1;
-		width = (Screen.height + Screen.width );
+		float width = Screen.height + Screen.width;
 		width /= 2;
 		width *= .1f;
-		float height = default(float);
-		height = (Screen.height * .57f );
+		float height = Screen.height * .57f;
 		buttonRestorePurchases.gameObject.SetActive(true);
 		buttonExit.gameObject.SetActive(true);
 		background.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
@@ -44,7 +41,7 @@ public class Menu : MonoBehaviour
 		buttonExit.pixelInset = new Rect(Screen.width * .67f, Screen.height * .1f, width * 3, width);
 		buttonMoreGreatGames.pixelInset = new Rect(Screen.width * .65f, Screen.height * .3f, width * 4, width * 2);
 		menuLogo.pixelInset = new Rect(Screen.width * .1f, Screen.height * .7f, width * 6, width * 1.4f);
-		menuPicture.pixelInset = new Rect((float) Screen.width * 0, Screen.height * .1f, width * 8, width * 4.8f);
+		menuPicture.pixelInset = new Rect(Screen.width * 0, Screen.height * .1f, width * 8, width * 4.8f);
 		buttonRestorePurchases.pixelInset = new Rect(Screen.width *.7f, Screen.height * 1000, width * 3, width * 3 / 6);
 		buttonRate.pixelInset = new Rect(Screen.width *.7f, Screen.height *.2f, width * 3, width * 3 / 6);
 		buttonMoreGreatGames.pixelInset = new Rect(Screen.width * 0.59f, Screen.height * .28f, width * 4f, width * 2f);
@@ -52,34 +49,34 @@ public class Menu : MonoBehaviour
 	}
 	public virtual void Update()
 	{
-		Vector2 tempVec = default(Vector2);
+		Vector2 position = default(Vector2);
 			for(int i = 0, count = Input.touches.Length; i < count; i++){
-				tempVec = Input.touches[i].position;
+				position = Input.touches[i].position;
 				if(Input.touches[i].phase == TouchPhase.Ended){
 					if(acceptInput == false){
-						if(restoreWaitAlertCancel.enabled == true && restoreWaitAlertCancel.HitTest(tempVec)){
+						if(restoreWaitAlertCancel.enabled == true && restoreWaitAlertCancel.HitTest(position)){
 							SetAcceptInput(true);
 							alert.gameObject.SetActive(false);
 						}
-						else if(restoreWaitAlertOk.enabled == true && restoreWaitAlertOk.HitTest(tempVec)){
+						else if(restoreWaitAlertOk.enabled == true && restoreWaitAlertOk.HitTest(position)){
 							SetAcceptInput(true);
 							alert.gameObject.SetActive(false);
 						}
 						return;
 					}
-					if(buttonOptions.HitTest(tempVec) == true){
+					if(buttonOptions.HitTest(position) == true){
 						Application.LoadLevel("MenuOptions");
 					}
-					else if(buttonPlay.HitTest(tempVec) == true){
+					else if(buttonPlay.HitTest(position) == true){
 						Application.LoadLevel("MenuEnvironment");
 					}
-					else if(buttonExit.gameObject.activeInHierarchy == true && buttonExit.HitTest(tempVec) == true){
+					else if(buttonExit.gameObject.activeInHierarchy == true && buttonExit.HitTest(position) == true){
 						Application.Quit();
 					}
-					else if(buttonTutorial.HitTest(tempVec) == true){
+					else if(buttonTutorial.HitTest(position) == true){
 						Application.LoadLevel("Tutorial");
 					}
-					else if(buttonRestorePurchases.HitTest(tempVec) == true){
+					else if(buttonRestorePurchases.HitTest(position) == true){
 						SetAcceptInput(false);
 						alert.gameObject.SetActive(false);
 						alert.Reset();
@@ -88,7 +85,7 @@ public class Menu : MonoBehaviour
 						alert.gameObject.SetActive(true);
 						locks.GetComponent<AirplaneStoreKitManager>().SendMessage("RestorePurchases", gameObject);
 					}
-					else if(buttonMoreGreatGames.HitTest(tempVec) == true){
+					else if(buttonMoreGreatGames.HitTest(position) == true){
 						if(Locks.store == Store.iOS)
 							Application.OpenURL("itms-apps://itunes.apple.com/us/artist/example-studio/idYOUR_ARTIST_ID?uo=4");
 						else if(Locks.store == Store.GooglePlay)
@@ -96,7 +93,7 @@ public class Menu : MonoBehaviour
 						else if(Locks.store == Store.Amazon)
 							Application.OpenURL("http://www.amazon.com/gp/mas/dl/android?p=com.selrolin.Airplane&showAll=1");
 					}
-					else if(buttonRate.HitTest(tempVec) == true)
+					else if(buttonRate.HitTest(position) == true)
 					{
 						if(Locks.store == Store.iOS)
 							Application.OpenURL("itms-apps://itunes.apple.com/app/idYOUR_APP_ID");
@@ -108,14 +105,14 @@ public class Menu : MonoBehaviour
 				}
 			}
 	}
-	public virtual void SetAcceptInput(bool _bool)
+	public virtual void SetAcceptInput(bool accept)
 	{
-		acceptInput = _bool;
-		buttonPlay.GetComponent<HighlightButton>().acceptInput = _bool;
-		buttonOptions.GetComponent<HighlightButton>().acceptInput = _bool;
-		buttonTutorial.GetComponent<HighlightButton>().acceptInput = _bool;
-		buttonExit.GetComponent<HighlightButton>().acceptInput = _bool;
-		buttonRestorePurchases.GetComponent<HighlightButton>().acceptInput = _bool;
+		acceptInput = accept;
+		buttonPlay.GetComponent<HighlightButton>().acceptInput = accept;
+		buttonOptions.GetComponent<HighlightButton>().acceptInput = accept;
+		buttonTutorial.GetComponent<HighlightButton>().acceptInput = accept;
+		buttonExit.GetComponent<HighlightButton>().acceptInput = accept;
+		buttonRestorePurchases.GetComponent<HighlightButton>().acceptInput = accept;
 	}
 	public virtual IEnumerator RestoreFinished()
 	{
