@@ -26,7 +26,6 @@ public class MenuOptions : MonoBehaviour
 	public string prefOptionJoystick;
 	public string prefOptionHelps;
 	public string prefOptionSound;
-	private bool alwaysTrue = true;
 
 	/// <summary>
 	/// Sizes and places every menu element from the current screen size; it runs once, so later
@@ -34,46 +33,44 @@ public class MenuOptions : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		var oSize = 1.0f;
-
 		// Base unit is a tenth of the average screen side, e.g. 1280x720 gives (1280+720)/2*0.1 =
 		// 100 px, so a button is 300x100.
-		oSize = Screen.height + Screen.width;
-		oSize /= 2;
-		oSize *= 0.1f;
+		float baseUnit = Screen.height + Screen.width;
+		baseUnit /= 2;
+		baseUnit *= 0.1f;
 
 		// Insets are in pixels from the bottom-left, so the fractions of Screen.height place rows
 		// from the bottom up.
 		background.pixelInset = new Rect(0, 0, Screen.width, Screen.height);
-		buttonJoystick.pixelInset = new Rect(Screen.width * 0.05f, Screen.height * 0.56f, oSize * 3, oSize * 1);
-		buttonDifficulty.pixelInset = new Rect(Screen.width * 0.05f, Screen.height * 0.42f, oSize * 3, oSize * 1);
-		buttonHelps.pixelInset = new Rect(Screen.width * 0.05f, Screen.height * 0.28f, oSize * 3, oSize * 1);
-		buttonSound.pixelInset = new Rect(Screen.width * 0.05f, Screen.height * 0.14f, oSize * 3, oSize * 1);
-		buttonDone.pixelInset = new Rect(Screen.width * 0.6f, Screen.height * 0.14f, oSize * 3, oSize * 1);
-		menuLogo.pixelInset = new Rect(Screen.width * 0.1f, Screen.height * 0.7f, oSize * 6, oSize * 1.4f);
+		buttonJoystick.pixelInset = new Rect(Screen.width * 0.05f, Screen.height * 0.56f, baseUnit * 3, baseUnit * 1);
+		buttonDifficulty.pixelInset = new Rect(Screen.width * 0.05f, Screen.height * 0.42f, baseUnit * 3, baseUnit * 1);
+		buttonHelps.pixelInset = new Rect(Screen.width * 0.05f, Screen.height * 0.28f, baseUnit * 3, baseUnit * 1);
+		buttonSound.pixelInset = new Rect(Screen.width * 0.05f, Screen.height * 0.14f, baseUnit * 3, baseUnit * 1);
+		buttonDone.pixelInset = new Rect(Screen.width * 0.6f, Screen.height * 0.14f, baseUnit * 3, baseUnit * 1);
+		menuLogo.pixelInset = new Rect(Screen.width * 0.1f, Screen.height * 0.7f, baseUnit * 6, baseUnit * 1.4f);
 
 		//DIFFICULTY
-		optionEasy.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.42f, oSize * 3, oSize * 1);
+		optionEasy.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.42f, baseUnit * 3, baseUnit * 1);
 		// All three difficulty images share one rect; only the enabled one is visible, which is
 		// how the current choice is shown.
-		optionNormal.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.42f, oSize * 3, oSize * 1);
-		optionHard.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.42f, oSize * 3, oSize * 1);
+		optionNormal.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.42f, baseUnit * 3, baseUnit * 1);
+		optionHard.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.42f, baseUnit * 3, baseUnit * 1);
 
 		//JOYSTICK MODE
-		optionJoystickNormal.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.56f, oSize * 3, oSize * 1);
+		optionJoystickNormal.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.56f, baseUnit * 3, baseUnit * 1);
 		// The four control-mode images stack on the same spot as well, so exactly one of them must
 		// stay enabled.
-		optionJoystickReversed.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.56f, oSize * 3, oSize * 1);
-		optionAccelerometerLow.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.56f, oSize * 3, oSize * 1);
-		optionAccelerometerHigh.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.56f, oSize * 3, oSize * 1);
+		optionJoystickReversed.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.56f, baseUnit * 3, baseUnit * 1);
+		optionAccelerometerLow.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.56f, baseUnit * 3, baseUnit * 1);
+		optionAccelerometerHigh.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.56f, baseUnit * 3, baseUnit * 1);
 
 		//FLIGHT HELPS
-		optionHelpsOn.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.28f, oSize * 3, oSize * 1);
-		optionHelpsOff.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.28f, oSize * 3, oSize * 1);
+		optionHelpsOn.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.28f, baseUnit * 3, baseUnit * 1);
+		optionHelpsOff.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.28f, baseUnit * 3, baseUnit * 1);
 
 		//SOUND
-		optionSoundOn.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.14f, oSize * 3, oSize * 1);
-		optionSoundOff.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.14f, oSize * 3, oSize * 1);
+		optionSoundOn.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.14f, baseUnit * 3, baseUnit * 1);
+		optionSoundOff.pixelInset = new Rect(Screen.width * 0.32f, Screen.height * 0.14f, baseUnit * 3, baseUnit * 1);
 
 		// Empty fields fall back to defaults here; PlayerPrefs.GetString returns an empty string
 		// for a key that was never saved.
