@@ -46,27 +46,19 @@ public class MenuPlaneSelect : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		float xDistDown;
-		float yPosBase;
+		float xDist;
+		float xPosBase;
 		float yPosTab;
-		float yDistDown;
 		float imageSize;
-		float gmSize = 1.0f;
-
-		gmSize = Screen.height + Screen.width;
-		gmSize /= 2;
-		gmSize *= 0.1f;
-
 		// Needs a GameObject named "Locks" carrying a Locks component; if it is missing, this cast
 		// or later accesses fail.
 		locksSingleton = (Locks) GameObject.Find("Locks").GetComponent(typeof(Locks));
 
-		xDistDown = .11f;
-		yPosBase = .036f;
+		xDist = .11f;
+		xPosBase = .036f;
 		// Buttons are square, a tenth of screen width wide and tall, e.g. 128 px at 1280 wide;
 		// neighbours start 11% of width apart, leaving a small gap.
 		imageSize = Screen.width * .1f;
-		yDistDown = imageSize;
 
 		// Lock icons are a third of a button; wide ones keep a 2:1 shape, so a 128 px button gets
 		// a 85x43 or 43x43 lock.
@@ -97,39 +89,39 @@ public class MenuPlaneSelect : MonoBehaviour
 		// tall.
 		tabPassenger.pixelInset = new Rect(0, yPosTab - (imageSize * 0.1f), Screen.width, imageSize * 1.2f);
 		unlockPassenger.pixelInset = new Rect(Screen.width * 0.9f, yPosTab + .10f, Screen.width * .10f, Screen.width * .05f);
-		buttonRobinsonR22.pixelInset = new Rect(Screen.width * yPosBase, yPosTab, yDistDown, imageSize);
-		buttonMD530.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown), yPosTab, yDistDown, imageSize);
-		buttonBell407.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 2), yPosTab, yDistDown, imageSize);
-		buttonAS350.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 3), yPosTab, yDistDown, imageSize);
-		buttonEC225.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 4), yPosTab, yDistDown, imageSize);
-		buttonEC135.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 5), yPosTab, yDistDown, imageSize);
-		buttonP320.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 6), yPosTab, yDistDown, imageSize);
-		buttonBug.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 7), yPosTab, yDistDown, imageSize);
+		buttonRobinsonR22.pixelInset = new Rect(Screen.width * xPosBase, yPosTab, imageSize, imageSize);
+		buttonMD530.pixelInset = new Rect(Screen.width * (xPosBase + xDist), yPosTab, imageSize, imageSize);
+		buttonBell407.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 2), yPosTab, imageSize, imageSize);
+		buttonAS350.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 3), yPosTab, imageSize, imageSize);
+		buttonEC225.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 4), yPosTab, imageSize, imageSize);
+		buttonEC135.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 5), yPosTab, imageSize, imageSize);
+		buttonP320.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 6), yPosTab, imageSize, imageSize);
+		buttonBug.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 7), yPosTab, imageSize, imageSize);
 
 		if (Locks.os == OS.iOS) yPosTab = Screen.height * .30f;
 		else yPosTab = Screen.height * .35f;
 		tabCargo.pixelInset = new Rect(0, yPosTab - (imageSize * 0.1f), Screen.width, imageSize * 1.2f);
 		unlockCargo.pixelInset = new Rect(Screen.width * 0.9f, yPosTab + .10f, Screen.width * .10f, Screen.width * .05f);
-		buttonDauphin.pixelInset = new Rect(Screen.width * yPosBase, yPosTab, yDistDown, imageSize);
-		buttonCH47.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown), yPosTab, yDistDown, imageSize);
-		buttonNH90.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 2), yPosTab, yDistDown, imageSize);
-		buttonJetRanger.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 3), yPosTab, yDistDown, imageSize);
-		buttonLakota.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 4), yPosTab, yDistDown, imageSize);
-		buttonFC902.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 5), yPosTab, yDistDown, imageSize);
-		buttonApache.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 6), yPosTab, yDistDown, imageSize);
-		buttonX3.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 7), yPosTab, yDistDown, imageSize);
+		buttonDauphin.pixelInset = new Rect(Screen.width * xPosBase, yPosTab, imageSize, imageSize);
+		buttonCH47.pixelInset = new Rect(Screen.width * (xPosBase + xDist), yPosTab, imageSize, imageSize);
+		buttonNH90.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 2), yPosTab, imageSize, imageSize);
+		buttonJetRanger.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 3), yPosTab, imageSize, imageSize);
+		buttonLakota.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 4), yPosTab, imageSize, imageSize);
+		buttonFC902.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 5), yPosTab, imageSize, imageSize);
+		buttonApache.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 6), yPosTab, imageSize, imageSize);
+		buttonX3.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 7), yPosTab, imageSize, imageSize);
 
 		yPosTab = Screen.height * (.10f);
 		tabMilitary.pixelInset = new Rect(0, yPosTab - (imageSize * 0.1f), Screen.width, imageSize * 1.2f);
 		unlockMilitary.pixelInset = new Rect(Screen.width * 0.9f, yPosTab + .10f, Screen.width * .10f, Screen.width * .05f);
-		buttonSeaKing.pixelInset = new Rect(Screen.width * yPosBase, yPosTab, yDistDown, imageSize);
-		buttonBlackhawk.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown), yPosTab, yDistDown, imageSize);
-		buttonUS101.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 2), yPosTab, yDistDown, imageSize);
-		buttonMD500.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 3), yPosTab, yDistDown, imageSize);
-		buttonCH53.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 4), yPosTab, yDistDown, imageSize);
-		buttonUH1.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 5), yPosTab, yDistDown, imageSize);
-		buttonQuadcopter.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 6), yPosTab, yDistDown, imageSize);
-		buttonComanche.pixelInset = new Rect(Screen.width * (yPosBase + xDistDown * 7), yPosTab, yDistDown, imageSize);
+		buttonSeaKing.pixelInset = new Rect(Screen.width * xPosBase, yPosTab, imageSize, imageSize);
+		buttonBlackhawk.pixelInset = new Rect(Screen.width * (xPosBase + xDist), yPosTab, imageSize, imageSize);
+		buttonUS101.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 2), yPosTab, imageSize, imageSize);
+		buttonMD500.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 3), yPosTab, imageSize, imageSize);
+		buttonCH53.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 4), yPosTab, imageSize, imageSize);
+		buttonUH1.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 5), yPosTab, imageSize, imageSize);
+		buttonQuadcopter.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 6), yPosTab, imageSize, imageSize);
+		buttonComanche.pixelInset = new Rect(Screen.width * (xPosBase + xDist * 7), yPosTab, imageSize, imageSize);
 
 		RefreshLocks();
 	}
