@@ -50,6 +50,7 @@ public class MenuPlaneSelect : MonoBehaviour
 		float xPosBase;
 		float yPosTab;
 		float imageSize;
+
 		// Needs a GameObject named "Locks" carrying a Locks component; if it is missing, this cast
 		// or later accesses fail.
 		locksSingleton = (Locks) GameObject.Find("Locks").GetComponent(typeof(Locks));

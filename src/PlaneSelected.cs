@@ -13,7 +13,7 @@ public class PlaneSelected : MonoBehaviour
 	}
 	public virtual void OnAlertClose()
 	{
-		Locks locks = (Locks) GameObject.Find("Locks").GetComponent(typeof(Locks));
+		Locks locks = GameObject.Find("Locks").GetComponent<Locks>();
 		if(!locks.IsLocked(planeIndex))
 			ClearLock();
 	}
